@@ -75,7 +75,14 @@ namespace UnityEngine
 			}
 		}
 
-		public Transform transform { get { return (Transform)components[0]; } }
+		public Transform transform {
+			get {
+				if (gone) {
+					throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
+				}
+				return (Transform)components[0];
+			}
+		}
 		public GameObject gameObject { get { return this; } }
 
 		public T AddComponent<T>() where T : Component, new()
@@ -257,6 +264,11 @@ namespace UnityEngine
 		{
 			return styles[styleName];
 		}
+	}
+
+	public class MissingReferenceException : System.Exception
+	{
+		public MissingReferenceException(string message) : base(message) {}
 	}
 
 	public sealed class WaitForSeconds
