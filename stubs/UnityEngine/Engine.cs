@@ -209,25 +209,27 @@ namespace UnityEngine
 			}
 		}
 
+		// Trigger messages go to every script of the object, enabled or not, as in Unity.
+		static void Tell(CircleCollider2D self, string message, CircleCollider2D other)
+		{
+			foreach (Component c in self.gameObject.components.ToArray()) {
+				if (c is MonoBehaviour) {
+					Send(c, message, other);
+				}
+			}
+		}
+
 		static void Trigger(string message, CircleCollider2D a, CircleCollider2D b)
 		{
-			foreach (Component c in a.gameObject.components.ToArray()) {
-				if (c is MonoBehaviour) {
-					Send(c, message, b);
-				}
-			}
-			foreach (Component c in b.gameObject.components.ToArray()) {
-				if (c is MonoBehaviour) {
-					Send(c, message, a);
-				}
-			}
+			Tell(a, message, b);
+			Tell(b, message, a);
 		}
 
 		// Moves the bodies, then sends the trigger messages of the circles that overlap.
 		static void Step()
 		{
 			List<CircleCollider2D> circles = new List<CircleCollider2D>();
-			foreach (GameObject g in objects.ToArray()) {
+			foreach (GameObject g in objects) {
 				Rigidbody2D body = g.GetComponent<Rigidbody2D>();
 				if (body != null) {
 					Vector3 p = g.transform.position;
