@@ -43,23 +43,29 @@ public class CrumblingBlock : MonoBehaviour {
 			// Player one is made kinematic as soon as this block breaks, whether or not they stand
 			// on it.
 			playerOne.gameObject.GetComponent<Rigidbody2D>().isKinematic = true;
-			if(Vector2.Distance(transform.position, playerOne.transform.position) < 0.4f)
+			// the player standing on it falls, player two where both do
+			GameObject player = playerOne;
+			if(playerTwo != null && Vector2.Distance(transform.position, playerTwo.transform.position) < 0.4f)
+			{
+				player = playerTwo;
+			}
+			if(Vector2.Distance(transform.position, player.transform.position) < 0.4f)
 			{
 				// player falls: stops control, darkens and shrinks
-				playerOne.GetComponent<playerController>().enabled = false;
+				player.GetComponent<playerController>().enabled = false;
 				// Each frame shrinks the scale by 0.05 and darkens the colour, so the starting
 				// 0.87 scale takes about 18 frames to go below zero and load GameOver.
 				if(desiredScale > 0f)
 				{
-					r = playerOne.gameObject.GetComponent<SpriteRenderer>().color.r;
-					g = playerOne.gameObject.GetComponent<SpriteRenderer>().color.g;
-					b = playerOne.gameObject.GetComponent<SpriteRenderer>().color.b;
+					r = player.gameObject.GetComponent<SpriteRenderer>().color.r;
+					g = player.gameObject.GetComponent<SpriteRenderer>().color.g;
+					b = player.gameObject.GetComponent<SpriteRenderer>().color.b;
 					r -= 0.05f;
 					g -= 0.05f;
 					b -= 0.05f;
 					desiredScale -= 0.05f;
-					playerOne.gameObject.GetComponent<SpriteRenderer>().color = new Color(r, g, b);
-					playerOne.transform.localScale = new Vector2(desiredScale, desiredScale);
+					player.gameObject.GetComponent<SpriteRenderer>().color = new Color(r, g, b);
+					player.transform.localScale = new Vector2(desiredScale, desiredScale);
 				}
 			}
 			if(desiredScale < 0f)
@@ -69,7 +75,10 @@ public class CrumblingBlock : MonoBehaviour {
 		}
 	}
 	void OnTriggerExit2D (Collider2D other) {
-		crumbleLife--;
+		if(other.tag == "PlayerOne" || other.tag == "PlayerTwo")
+		{
+			crumbleLife--;
+		}
 
 	}
 	void OnTriggerStay2D (Collider2D other) {

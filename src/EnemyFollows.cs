@@ -84,8 +84,8 @@ public class EnemyFollows : MonoBehaviour {
 		}
 		
 
-		// Runs even after Destroy above, because Destroy takes effect at the end of the frame.
-		if(damageTimer >= damageDelay)
+		// Only a player's touch plays the hurt sound.
+		if(damageTimer >= damageDelay && (other.tag == "PlayerOne" || other.tag == "PlayerTwo"))
 		{
 				gameObject.GetComponent<AudioSource>().enabled = true;
 				gameObject.GetComponent<AudioSource>().loop = true;
@@ -96,6 +96,9 @@ public class EnemyFollows : MonoBehaviour {
 	}
 	
 	void OnTriggerExit2D (Collider2D other) {
-		gameObject.GetComponent<AudioSource>().loop = false;
+		if(other.tag == "PlayerOne" || other.tag == "PlayerTwo")
+		{
+			gameObject.GetComponent<AudioSource>().loop = false;
+		}
 	}
 }

@@ -16,6 +16,8 @@ public class playerController : MonoBehaviour {
 	private float swordColliderPosX = 0f;
 	private float swordColliderPosY = 0f;
 	private float swordLayer = 0f;
+	private bool fire1Down;
+	private bool fire2Down;
 	
 	Animator anim;
 	Animator sword_anim;
@@ -31,6 +33,13 @@ public class playerController : MonoBehaviour {
 		swordLayer = 1f;
 	}
 	
+	// A press is kept until the next physics step, as a frame may have none or several of them.
+	void Update ()
+	{
+		fire1Down |= Input.GetButtonDown ("Fire1");
+		fire2Down |= Input.GetButtonDown ("Fire2");
+	}
+
 	void FixedUpdate() 
 	{
 		//Stores x and y position of player in a vector 2
@@ -39,21 +48,24 @@ public class playerController : MonoBehaviour {
 		//hard codes inputs from PS3 gamepad
 		float hVal 	= 	Input.GetAxis("Horizontal");
 		float vVal 	= 	 Input.GetAxis("Vertical");
-		bool attack = 	Input.GetButtonDown ("Fire1");
+		bool attack = 	fire1Down;
 
 		// Player-one input is read first and then overwritten here, so both players share one
 		// script.
 		if(this.gameObject.tag == "PlayerTwo") {
 			hVal = Input.GetAxis("Horizontal2");
 			vVal = Input.GetAxis("Vertical2");
-			attack = Input.GetButtonDown ("Fire2");
+			attack = fire2Down;
 		}
+		fire1Down = fire2Down = false;
 
 		// resets all animator variables to false
 		anim.SetBool("West",false);
 		anim.SetBool("East",false);
 		anim.SetBool("North",false);
 		anim.SetBool("South",false);
+		// and the last direction's hit, before the facing changes
+		sword_anim.SetBool("Hit " + dir, false);
 
 		// set animator bool to true according to direction key being pressed
 		if(hVal > 0)

@@ -126,11 +126,15 @@ public class GameTests
 		StartIn("Level", 4, 1, 3);
 		Play("wait 40");
 		Assert.Single(All("Jelly(Clone)"));
-		Play("button Fire1");
-		Assert.True(Find("PlayerOneSword").GetComponent<Animator>().GetBool("Hit South"));
+		// the press is taken at the next physics step
+		Play("button Fire1", "wait 1");
+		Animator sword = Find("PlayerOneSword").GetComponent<Animator>();
+		Assert.True(sword.GetBool("Hit South"));
 		Assert.Empty(All("Jelly(Clone)"));
 		Assert.Contains("KILL EMENY", output.ToString());
-		Play("wait 1");
+		// turning at the next step ends the last direction's hit
+		Play("axis Horizontal 1", "wait 1");
+		Assert.False(sword.GetBool("Hit South"));
 		Assert.False(Find("PlayerOneSwordCollider").GetComponent<Collider2D>().enabled);
 		Assert.Equal(4, GameManager.pOneHP);
 	}
@@ -262,8 +266,12 @@ public class GameTests
 	}
 
 	[Fact]
-	public void BrokenBlockMakesPlayerOneFall()
+	public void BrokenBlockMakesThePlayerOnItFall()
 	{
+		// an enemy crossing the floor breaks nothing
+		StartIn("CrumblingBlockLevel", 4, 1, 3);
+		Play("wait 150");
+		Assert.DoesNotContain(All("CrumblingBlock(Clone)"), g => g.GetComponent<SpriteRenderer>().sprite != null);
 		StartIn("CrumblingBlockLevel", 1, 2);
 		GameObject block = Host.objects.Find(g => g.name == "CrumblingBlock(Clone)" && g.transform.position.x == 0 && g.transform.position.y == 0);
 		GameObject one = Find("PlayerOne");
@@ -275,6 +283,14 @@ public class GameTests
 		Assert.False(one.GetComponent<playerController>().enabled);
 		Assert.True(one.GetComponent<SpriteRenderer>().color.r < 1);
 		Assert.True(one.transform.localScale.x < 0.87f);
+		Play("wait 20");
+		Assert.Equal("GameOver", Application.loadedLevelName);
+		// player two on a block that player one broke
+		StartIn("CrumblingBlockLevel", 1, 2);
+		GameObject two = Find("PlayerTwo");
+		Play("axis Horizontal 1", "wait 20", "axis Horizontal -1", "wait 20", "axis Horizontal 1", "wait 20", "axis Horizontal 0");
+		Assert.False(two.GetComponent<playerController>().enabled);
+		Assert.True(two.transform.localScale.x < 0.87f);
 		Play("wait 20");
 		Assert.Equal("GameOver", Application.loadedLevelName);
 	}
