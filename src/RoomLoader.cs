@@ -53,19 +53,18 @@ public class RoomLoader : MonoBehaviour {
 		}
 		
 		//Prevent Looping Doors
-		int s = doorID + 2;
-		// s is the door opposite doorID, with 1 and 3 paired and 2 and 4 paired; door 3 gives 5,
-		// which wraps to 1.
-		if (s == 5) {
-			s = 1;
+		int oppositeDoor = doorID + 2;
+		// Doors 1 and 3 are paired, as are 2 and 4; door 3 gives 5, which wraps to 1.
+		if (oppositeDoor == 5) {
+			oppositeDoor = 1;
 		}
-		if (s == 6) {
-			s = 2;
+		if (oppositeDoor == 6) {
+			oppositeDoor = 2;
 		}
 		
 		// If the player came in through the opposite door, this door shows as closed and the
 		// trigger below ignores it.
-		if (GameManager.lastDoor == s) {
+		if (GameManager.lastDoor == oppositeDoor) {
 			GetComponent<SpriteRenderer>().sprite = doorClosed;
 		}
 	}
@@ -82,15 +81,15 @@ public class RoomLoader : MonoBehaviour {
 		//to avoid looping door, the player character cannot use a door it just came thru
 	private void OnTriggerEnter2D (Collider2D other) { 
 		if (other.gameObject.tag == "PlayerOne" || other.gameObject.tag == "PlayerTwo") {
-			int s = doorID + 2;
-			if (s == 5) {
-				s = 1;
+			int oppositeDoor = doorID + 2;
+			if (oppositeDoor == 5) {
+				oppositeDoor = 1;
 			}
-			if (s == 6) {
-				s = 2;
+			if (oppositeDoor == 6) {
+				oppositeDoor = 2;
 			}
 			
-			if (GameManager.lastDoor != s) {
+			if (GameManager.lastDoor != oppositeDoor) {
 				Debug.Log("Something has entered this zone.");
 				GameManager.lastDoor = doorID;
 				// For example, leaving by door 1 stores (0, -3), and the player appears there in
