@@ -109,16 +109,15 @@ public class InGameGUI : MonoBehaviour {
 
 		GUI.DrawTexture(new Rect(imgPos.x, imgPos.y, imgSize.x, imgSize.y), healthEmpty);
 
-		// Fraction of the bar that stays filled, e.g. 3 HP gives 0.75 of its height.
-		float temp = GameManager.pOneHP / 4f;
-		float f2 = imgSize.y * temp;
+		// Height of the bar that stays filled, e.g. 3 HP gives 0.75 of it.
+		float filledHeight = imgSize.y * (GameManager.pOneHP / 4f);
 
 		// This clip group is anchored at the bar's bottom and sized to the filled height, so the
 		// bar empties from the top.
-		GUI.BeginGroup(new Rect(imgPos.x, imgPos.y + imgSize.y - f2, imgSize.x, f2));
+		GUI.BeginGroup(new Rect(imgPos.x, imgPos.y + imgSize.y - filledHeight, imgSize.x, filledHeight));
 		// The negative y shift aligns the full texture with the clip, so only its lower part
 		// shows.
-		GUI.DrawTexture(new Rect(0,-imgSize.y + f2, imgSize.x, imgSize.y), healthBar);
+		GUI.DrawTexture(new Rect(0,-imgSize.y + filledHeight, imgSize.x, imgSize.y), healthBar);
 
 		GUI.EndGroup();
 
@@ -141,11 +140,10 @@ public class InGameGUI : MonoBehaviour {
 			
 			GUI.DrawTexture(new Rect(imgPos.x, imgPos.y, imgSize.x, imgSize.y), healthEmpty);
 			
-			temp = GameManager.pTwoHP / 4f;
-			f2 = imgSize.y * temp;
+			filledHeight = imgSize.y * (GameManager.pTwoHP / 4f);
 			
-			GUI.BeginGroup(new Rect(imgPos.x, imgPos.y + imgSize.y - f2, imgSize.x, f2));
-			GUI.DrawTexture(new Rect(0,-imgSize.y + f2, imgSize.x, imgSize.y), healthBar);
+			GUI.BeginGroup(new Rect(imgPos.x, imgPos.y + imgSize.y - filledHeight, imgSize.x, filledHeight));
+			GUI.DrawTexture(new Rect(0,-imgSize.y + filledHeight, imgSize.x, imgSize.y), healthBar);
 			
 			GUI.EndGroup();
 		}
