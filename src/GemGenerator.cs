@@ -31,7 +31,7 @@ public class GemGenerator : MonoBehaviour {
 			{
 			// Even spacing, e.g. four gems sit 90 degrees apart.
 			float angle = i * Mathf.PI * 2f / randomSmallGem;
-			Vector3 SGemPos = (Vector2 )new Vector3(Mathf.Cos(angle),Mathf.Sin(angle)) * randomRadius;
+			Vector3 SGemPos = new Vector3(Mathf.Cos(angle),Mathf.Sin(angle)) * randomRadius;
 			Instantiate(smallGem,SGemPos,Quaternion.identity);
 			}
 

@@ -67,6 +67,11 @@ namespace UnityEngine
 			this.z = z;
 		}
 
+		public static Vector3 operator *(Vector3 a, float d)
+		{
+			return new Vector3(a.x * d, a.y * d, a.z * d);
+		}
+
 		public override string ToString()
 		{
 			return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
